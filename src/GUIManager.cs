@@ -604,6 +604,7 @@ public class GuiManager : MonoBehaviour
         {
             Application.LoadLevel(1);
             PlayerPrefs.SetInt("GotolevelScreen", 2);
+            return;
         }
         Application.LoadLevel(PlayerPrefs.GetInt("ChapterNO") + 1);
     }
