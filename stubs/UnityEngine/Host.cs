@@ -38,8 +38,8 @@ namespace UnityEngine
             if (pendingScene >= 0) Load();
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            foreach (var c in Live()) if (!c.started && Awake(c)) { c.started = true; Send(c, "Start"); }
-            foreach (var c in Live()) if (c.started && Awake(c)) Send(c, "Update");
+            foreach (var c in Live()) if (!c.started && Running(c)) { c.started = true; Send(c, "Start"); }
+            foreach (var c in Live()) if (c.started && Running(c)) Send(c, "Update");
             foreach (var later in invokes.Where(i => i.due <= time).OrderBy(i => i.due).ToList())
             {
                 invokes.Remove(later);
@@ -80,7 +80,7 @@ namespace UnityEngine
 
         static List<Component> Live() => Active().SelectMany(g => g.components).ToList();
 
-        static bool Awake(Component c) => !(c == null) && c.gameObject.activeInHierarchy;
+        static bool Running(Component c) => !(c == null) && c.gameObject.activeInHierarchy;
 
         static void Load()
         {
@@ -102,8 +102,8 @@ namespace UnityEngine
             if (building) return;
             var found = tops.Where(g => roots.Contains(g.Root) && g.activeInHierarchy)
                 .SelectMany(g => g.Tree(true)).SelectMany(g => g.components).ToList();
-            foreach (var c in found) if (!c.awoken && Awake(c)) { c.awoken = true; Send(c, "Awake"); }
-            foreach (var c in found) if (!c.enabledSeen && Awake(c)) { c.enabledSeen = true; Send(c, "OnEnable"); }
+            foreach (var c in found) if (!c.awoken && Running(c)) { c.awoken = true; Send(c, "Awake"); }
+            foreach (var c in found) if (!c.enabledSeen && Running(c)) { c.enabledSeen = true; Send(c, "OnEnable"); }
         }
 
         internal static GameObject Copy(GameObject original, Vector3 position, Quaternion rotation, Transform parent)

@@ -38,8 +38,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool keep, active = true;
 
-        public GameObject(string name) : this(name, false) { }
-
         /// <summary>For the host: a UI object gets a RectTransform.</summary>
         public GameObject(string name, bool ui)
         {
