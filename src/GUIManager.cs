@@ -264,8 +264,8 @@ public class GuiManager : MonoBehaviour
         if (gunPrice[CurrentGun] <= gun)
         {
             int unlockgun = PlayerPrefs.GetInt("totalUnlockGun");
-            // Adds one to a count of purchases, not a record of which gun was bought.
-            unlockgun = unlockgun + 1;
+            // Records the gun bought, as GunDetailSwitch reads it: every gun up to it shows as owned.
+            unlockgun = CurrentGun;
             PlayerPrefs.SetInt("totalUnlockGun", unlockgun);
             gun = gun - gunPrice[CurrentGun];
             PlayerPrefs.SetInt("totalCash", gun);
@@ -309,8 +309,8 @@ public class GuiManager : MonoBehaviour
             gunPriceText.text = gunPrice[CurrentGun].ToString();
             int unlock2 = PlayerPrefs.GetInt("totalUnlockGun");
 
-            // Gun N shows as owned once the purchase count is at least N. For example, a count of
-            // 2 shows guns 1 and 2 as owned.
+            // Gun N shows as owned once the highest gun bought is at least N. For example, a value
+            // of 2 shows guns 1 and 2 as owned.
             if (unlock2 >= CurrentGun)
             {
                 buyBtn.SetActive(false);
@@ -408,10 +408,10 @@ public class GuiManager : MonoBehaviour
     {
         AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-        // Stored in a field because AndroidJavaRunnable takes no arguments. showToast reads
-        // whatever string was stored last when it runs on the UI thread.
+        // Stored in a field because AndroidJavaRunnable takes no arguments. The runnable stores its
+        // own string again on the UI thread, so two toasts in a row each show their own message.
         this.toastString = toastString;
-        currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(showToast));
+        currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() => { this.toastString = toastString; showToast(); }));
     }
 
     void showToast()

@@ -98,6 +98,13 @@ public class MenuTests : Play
         Assert.True(Gui.selectBtn.activeSelf);
         Assert.False(Gui.buyBtn.activeSelf);
         Assert.Equal("购买成功！", Dialog.Label.text);
+        Keep(1500);
+        Gui.GunDetailSwitch(2);
+        Gui.GunBuy();
+        Gui.GunDetailSwitch(-1);
+        Gui.GunDetailSwitch(1);
+        Assert.Equal(0, Get("totalCash"));
+        Assert.True(Gui.selectBtn.activeSelf);
     }
 
     [Fact]
