@@ -259,16 +259,16 @@ public class GuiManager : MonoBehaviour
     }
     public void GunBuy()
     {
-        int gun = PlayerPrefs.GetInt("totalCash");
+        int cash = PlayerPrefs.GetInt("totalCash");
         // The comparison allows spending the exact balance, which leaves 0 cash.
-        if (gunPrice[CurrentGun] <= gun)
+        if (gunPrice[CurrentGun] <= cash)
         {
             int unlockgun = PlayerPrefs.GetInt("totalUnlockGun");
             // Records the gun bought, as GunDetailSwitch reads it: every gun up to it shows as owned.
             unlockgun = CurrentGun;
             PlayerPrefs.SetInt("totalUnlockGun", unlockgun);
-            gun = gun - gunPrice[CurrentGun];
-            PlayerPrefs.SetInt("totalCash", gun);
+            cash = cash - gunPrice[CurrentGun];
+            PlayerPrefs.SetInt("totalCash", cash);
             totalCointText.text = PlayerPrefs.GetInt("totalCash").ToString();
             totalCoinGunText.text = PlayerPrefs.GetInt("totalCash").ToString();
             buyBtn.SetActive(false);
@@ -307,11 +307,11 @@ public class GuiManager : MonoBehaviour
             Accuracy.fillAmount = 0.41f;
             Range.fillAmount = 0.25f;
             gunPriceText.text = gunPrice[CurrentGun].ToString();
-            int unlock2 = PlayerPrefs.GetInt("totalUnlockGun");
+            int unlockgun = PlayerPrefs.GetInt("totalUnlockGun");
 
             // Gun N shows as owned once the highest gun bought is at least N. For example, a value
             // of 2 shows guns 1 and 2 as owned.
-            if (unlock2 >= CurrentGun)
+            if (unlockgun >= CurrentGun)
             {
                 buyBtn.SetActive(false);
                 selectBtn.SetActive(true);
@@ -329,8 +329,8 @@ public class GuiManager : MonoBehaviour
             Range.fillAmount = 0.35f;
 
             gunPriceText.text = gunPrice[CurrentGun].ToString();
-            int unlock3 = PlayerPrefs.GetInt("totalUnlockGun");
-            if (unlock3 >= CurrentGun)
+            int unlockgun = PlayerPrefs.GetInt("totalUnlockGun");
+            if (unlockgun >= CurrentGun)
             {
                 buyBtn.SetActive(false);
                 selectBtn.SetActive(true);
@@ -347,8 +347,8 @@ public class GuiManager : MonoBehaviour
             Accuracy.fillAmount = 0.51f;
             Range.fillAmount = 0.57f;
             gunPriceText.text = gunPrice[CurrentGun].ToString();
-            int unlock4 = PlayerPrefs.GetInt("totalUnlockGun");
-            if (unlock4 >= CurrentGun)
+            int unlockgun = PlayerPrefs.GetInt("totalUnlockGun");
+            if (unlockgun >= CurrentGun)
             {
                 buyBtn.SetActive(false);
                 selectBtn.SetActive(true);
