@@ -235,20 +235,20 @@ public class GuiManager : MonoBehaviour
         Time.timeScale = 1;
         SetUiPanel(2);
     }
-    public void EnemyDetailSwitch(int Enemyindex)
+    public void EnemyDetailSwitch(int step)
     {
         EnemyDiscription[CurrentEnemy].SetActive(false);
         // The argument is a step such as +1 or -1, clamped to 0..2, so EnemyDiscription needs at
         // least three entries.
-        CurrentEnemy = Mathf.Clamp(CurrentEnemy + Enemyindex, 0, 2);
+        CurrentEnemy = Mathf.Clamp(CurrentEnemy + step, 0, 2);
         EnemyDiscription[CurrentEnemy].SetActive(true);
         UIData._Instance.ShowAd();
     }
-    public void LocationDetailSwitch(int Locationindex)
+    public void LocationDetailSwitch(int step)
     {
         LoactionDiscription[CurrentLocation].SetActive(false);
         // Clamped to 0..2, so LoactionDiscription needs at least three entries.
-        CurrentLocation = Mathf.Clamp(CurrentLocation + Locationindex, 0, 2);
+        CurrentLocation = Mathf.Clamp(CurrentLocation + step, 0, 2);
         LoactionDiscription[CurrentLocation].SetActive(true);
         UIData._Instance.ShowAd();
     }
@@ -285,11 +285,11 @@ public class GuiManager : MonoBehaviour
     }
 
 
-    public void GunDetailSwitch(int Gunindex)
+    public void GunDetailSwitch(int step)
     {
         GunDiscription[CurrentGun].SetActive(false);
         // Clamped to 0..3, so GunDiscription and gunPrice need at least four entries.
-        CurrentGun = Mathf.Clamp(CurrentGun + Gunindex, 0, 3);
+        CurrentGun = Mathf.Clamp(CurrentGun + step, 0, 3);
         GunDiscription[CurrentGun].SetActive(true);
 
         // Gun 0 is always owned and never shows a price.
@@ -585,15 +585,15 @@ public class GuiManager : MonoBehaviour
 
     }
     #region Level Propeties and unlock
-    IEnumerator LevelLoad(int levelName)
+    IEnumerator LevelLoad(int chapter)
     {
         SetUiPanel(6);
-        print("Level Number Selected " + levelName);
+        print("Level Number Selected " + chapter);
         // Keeps the loading panel on screen for three seconds before the async load begins.
         yield return new WaitForSeconds(3);
         isloading = true;
-        // The argument is the chapter number, not a level, so the scene index is ChapterNO + 1.
-        loadingProgress = SceneManager.LoadSceneAsync(levelName + 1);
+        // A chapter's gameplay scene is at build index ChapterNO + 1.
+        loadingProgress = SceneManager.LoadSceneAsync(chapter + 1);
     }
     public void OnNext()
     {
