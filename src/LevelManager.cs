@@ -59,7 +59,7 @@ public class LevelManager : MonoBehaviour
             }
         }
     }
-    int currentEnemy = 0;
+    int enemiesToKill = 0;
     public void LevelActiveCheck()
     {
 
@@ -73,7 +73,7 @@ public class LevelManager : MonoBehaviour
                 {
                     EnemyParentObject[i].SetActive(true);
                     // The kill target is the number of direct children of the active group.
-                    currentEnemy = EnemyParentObject[i].transform.childCount;
+                    enemiesToKill = EnemyParentObject[i].transform.childCount;
                 }
                 else
                 {
@@ -89,7 +89,7 @@ public class LevelManager : MonoBehaviour
                 if ((PlayerPrefs.GetInt("CurrentLevel") - 5) == i + 1)
                 {
                     EnemyParentObject[i].SetActive(true);
-                    currentEnemy = EnemyParentObject[i].transform.childCount;
+                    enemiesToKill = EnemyParentObject[i].transform.childCount;
                 }
                 else
                 {
@@ -105,7 +105,7 @@ public class LevelManager : MonoBehaviour
                 if ((PlayerPrefs.GetInt("CurrentLevel") - 10) == i + 1)
                 {
                     EnemyParentObject[i].SetActive(true);
-                    currentEnemy = EnemyParentObject[i].transform.childCount;
+                    enemiesToKill = EnemyParentObject[i].transform.childCount;
                 }
                 else
                 {
@@ -120,7 +120,7 @@ public class LevelManager : MonoBehaviour
         enemyKilled++;
         // An exact match fires once, and extra kills do not re-trigger. If no group matched, the
         // target stays 0 and is never reached.
-        if (enemyKilled == currentEnemy)
+        if (enemyKilled == enemiesToKill)
         {
             // Completion is delayed by three seconds after the last kill.
             Invoke("CompleteDelayed", 3f);

@@ -13,7 +13,7 @@ public class TimeRewardTest : MonoBehaviour {
     public static TimeRewardTest instance;
     DateTime currentDate;
     DateTime oldDate;
-    double result;
+    double daysSinceClaim;
 
     //RewardIcon show
     public GameObject[] rewardIcon;
@@ -37,14 +37,13 @@ public class TimeRewardTest : MonoBehaviour {
             PlayerPrefs.SetInt("oneTimeTime", 1);
         }
         currentDate = System.DateTime.Now;
-        long temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"));
-        DateTime oldDate = DateTime.FromBinary(temp);
+        DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("sysString")));
         print("oldDate: " + oldDate);
         TimeSpan difference = currentDate.Subtract(oldDate);
         print("Difference: " + difference);
         // Fractional days since the last claim, e.g. 36 hours gives 1.5.
-        result=currentDate.Subtract(oldDate).TotalDays;
-        print("REsult: " + result);
+        daysSinceClaim=currentDate.Subtract(oldDate).TotalDays;
+        print("REsult: " + daysSinceClaim);
         // Both run two seconds after Start, with unlockReward scheduled first, so the icons should
         // already include a reward claimed on this launch.
         Invoke("unlockReward",2f);
@@ -73,7 +72,7 @@ public class TimeRewardTest : MonoBehaviour {
         // 900, 1000, 1500. Once the count reaches 7 no branch matches and rewards stop.
         if (PlayerPrefs.GetInt("totalRewardGet") == 6)
         {
-            if (result >= 6)
+            if (daysSinceClaim >= 6)
             {
                 PlayerPrefs.SetInt("totalRewardGet", 7);
                 // Resetting the timestamp makes the next step count its days from this claim, not
@@ -87,7 +86,7 @@ public class TimeRewardTest : MonoBehaviour {
         }
         else  if (PlayerPrefs.GetInt("totalRewardGet") == 5)
             {
-            if (result >=5)
+            if (daysSinceClaim >=5)
             {
                 PlayerPrefs.SetInt("totalRewardGet", 6);
                 PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
@@ -100,7 +99,7 @@ public class TimeRewardTest : MonoBehaviour {
    }
         else if (PlayerPrefs.GetInt("totalRewardGet") == 4)
         {
-            if (result >= 4)
+            if (daysSinceClaim >= 4)
             {
                 PlayerPrefs.SetInt("totalRewardGet", 5);
                 PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
@@ -112,7 +111,7 @@ public class TimeRewardTest : MonoBehaviour {
         }
           else  if (PlayerPrefs.GetInt("totalRewardGet") == 3)
             {
-            if (result >=3)
+            if (daysSinceClaim >=3)
             {
                 PlayerPrefs.SetInt("totalRewardGet", 4);
                 PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
@@ -126,7 +125,7 @@ public class TimeRewardTest : MonoBehaviour {
         else if (PlayerPrefs.GetInt("totalRewardGet") == 2)
             {
 
-            if (result >=2)
+            if (daysSinceClaim >=2)
                 {
                 PlayerPrefs.SetInt("totalRewardGet", 3);
                 PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
@@ -141,7 +140,7 @@ public class TimeRewardTest : MonoBehaviour {
         else if (PlayerPrefs.GetInt("totalRewardGet") == 1)
         {
            
-            if (result >= 1)
+            if (daysSinceClaim >= 1)
             {
                 PlayerPrefs.SetInt("totalRewardGet", 2);
                 PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
@@ -154,7 +153,7 @@ public class TimeRewardTest : MonoBehaviour {
         else if (PlayerPrefs.GetInt("totalRewardGet") == 0)
         {
             // Always true for a clock that has not gone back, so the first reward needs no wait.
-            if (result >= 0)
+            if (daysSinceClaim >= 0)
             {
                 PlayerPrefs.SetInt("totalRewardGet", 1);
                 PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
