@@ -768,15 +768,15 @@ public class GuiManager : MonoBehaviour
             // unchanged.
             if (PlayerPrefs.GetInt("Medal" + (i + 1)) == 3)
             {
-                Medals[i].GetComponent<Image>().sprite = star3;
+                Medals[i].sprite = star3;
             }
             else if (PlayerPrefs.GetInt("Medal" + (i + 1)) == 2)
             {
-                Medals[i].GetComponent<Image>().sprite = star2;
+                Medals[i].sprite = star2;
             }
             else if (PlayerPrefs.GetInt("Medal" + (i + 1)) == 1)
             {
-                Medals[i].GetComponent<Image>().sprite = star1;
+                Medals[i].sprite = star1;
             }
         }
     }

@@ -109,10 +109,10 @@ public class UIData : MonoBehaviour {
     {
         // Every day seen is appended to one '/'-separated string, so it grows by one entry per new
         // day.
-        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString().ToString()))
+        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
             string all = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", all + '/' + DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", all + '/' + DateTime.Now.ToLongDateString());
             return true;
         }
         else
